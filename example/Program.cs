@@ -1,0 +1,37 @@
+using System;
+using System.Data;
+using System.Data.OleDb;
+using ACCESS连接类;
+
+class Program
+{
+    static void Main()
+    {
+        //配置文件里的 ConnectionString
+        ConnDbForAcccess db = new ConnDbForAcccess();
+        db.ExeSQL("DROP TABLE Users");
+        Console.WriteLine("ExeSQL: " + db.ExeSQL("CREATE TABLE Users (Id INTEGER, Name TEXT)"));
+        Console.WriteLine("ExeSQL: " + db.ExeSQL("INSERT INTO Users VALUES (1, 'Li')"));
+        Console.WriteLine("ExeSQL: " + db.ExeSQL("INSERT INTO Users VALUES (2, 'Wang')"));
+
+        foreach (DataRow row in db.SelectToDataTable("SELECT * FROM Users").Rows)
+        {
+            Console.WriteLine("SelectToDataTable: " + row["Id"] + " " + row["Name"]);
+        }
+        foreach (DataRow row in db.ReturnDataSet("SELECT * FROM Users").Tables["objDataSet"].Rows)
+        {
+            Console.WriteLine("ReturnDataSet: " + row["Id"] + " " + row["Name"]);
+        }
+
+        OleDbDataAdapter adapter = db.SelectToOleDbDataAdapter("SELECT * FROM Users");
+        DataTable table = new DataTable();
+        adapter.Fill(table);
+        adapter.SelectCommand.Connection.Close();
+        Console.WriteLine("SelectToOleDbDataAdapter: " + table.Rows.Count + " rows");
+
+        Console.WriteLine("ReturnSqlResultCount: " + db.ReturnSqlResultCount("SELECT * FROM Users"));
+
+        //按文件路径打开同一个库
+        Console.WriteLine("ConnDbForAcccess(path): " + new ConnDbForAcccess("example.mdb").ReturnSqlResultCount("SELECT * FROM Users"));
+    }
+}
