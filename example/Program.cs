@@ -9,6 +9,7 @@ class Program
     {
         //配置文件里的 ConnectionString
         ConnDbForAcccess db = new ConnDbForAcccess();
+        //删掉上次运行留下的表
         db.ExeSQL("DROP TABLE Users");
         Console.WriteLine("ExeSQL: " + db.ExeSQL("CREATE TABLE Users (Id INTEGER, Name TEXT)"));
         Console.WriteLine("ExeSQL: " + db.ExeSQL("INSERT INTO Users VALUES (1, 'Li')"));
