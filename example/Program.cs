@@ -19,20 +19,13 @@ class Program
         {
             Console.WriteLine("SelectToDataTable: " + row["Id"] + " " + row["Name"]);
         }
-        foreach (DataRow row in db.ReturnDataSet("SELECT * FROM Users").Tables["objDataSet"].Rows)
-        {
-            Console.WriteLine("ReturnDataSet: " + row["Id"] + " " + row["Name"]);
-        }
+        Console.WriteLine("ReturnDataSet: " + db.ReturnDataSet("SELECT * FROM Users").Tables["objDataSet"].Rows.Count + " rows");
 
         OleDbDataAdapter adapter = db.SelectToOleDbDataAdapter("SELECT * FROM Users");
         DataTable table = new DataTable();
         adapter.Fill(table);
-        adapter.SelectCommand.Connection.Close();
         Console.WriteLine("SelectToOleDbDataAdapter: " + table.Rows.Count + " rows");
 
         Console.WriteLine("ReturnSqlResultCount: " + db.ReturnSqlResultCount("SELECT * FROM Users"));
-
-        //按文件路径打开同一个库
-        Console.WriteLine("ConnDbForAcccess(path): " + new ConnDbForAcccess("example.mdb").ReturnSqlResultCount("SELECT * FROM Users"));
     }
 }

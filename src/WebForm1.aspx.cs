@@ -89,13 +89,18 @@ namespace ACCESS连接类
         {
 
             Connection.Open();
-
-            OleDbDataAdapter oda = new OleDbDataAdapter();
-            OleDbCommand objCommand1 = new OleDbCommand(SQL, Connection);
-            oda.SelectCommand = objCommand1;
             DataTable DT = new DataTable();
-            oda.Fill(DT);
-            Connection.Close();
+            try
+            {
+                OleDbDataAdapter oda = new OleDbDataAdapter();
+                OleDbCommand objCommand1 = new OleDbCommand(SQL, Connection);
+                oda.SelectCommand = objCommand1;
+                oda.Fill(DT);
+            }
+            finally
+            {
+                Connection.Close();
+            }
 
             return DT;
         }
@@ -107,10 +112,15 @@ namespace ACCESS连接类
         {
             Connection.Open();
             DataSet objDataSet = new DataSet();
-
-            OleDbDataAdapter objDataAdapter = new OleDbDataAdapter(strSQL, Connection);
-            objDataAdapter.Fill(objDataSet, "objDataSet");
-            Connection.Close();
+            try
+            {
+                OleDbDataAdapter objDataAdapter = new OleDbDataAdapter(strSQL, Connection);
+                objDataAdapter.Fill(objDataSet, "objDataSet");
+            }
+            finally
+            {
+                Connection.Close();
+            }
             return objDataSet;
         }
 
@@ -127,6 +137,7 @@ namespace ACCESS连接类
             OleDbDataAdapter da_CRM = new OleDbDataAdapter();
             OleDbCommand objCommand1 = new OleDbCommand(SQL, Connection);
             da_CRM.SelectCommand = objCommand1;
+            Connection.Close();
             return da_CRM;
         }
 

@@ -18,6 +18,15 @@ namespace System.Data.OleDb
             return builder.ConnectionString;
         }
 
+        public override void Open()
+        {
+            if (State == ConnectionState.Open)
+            {
+                throw new InvalidOperationException();
+            }
+            base.Open();
+        }
+
         public new OleDbTransaction BeginTransaction()
         {
             return new OleDbTransaction(base.BeginTransaction());

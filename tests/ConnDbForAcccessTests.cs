@@ -48,6 +48,7 @@ public class ConnDbForAcccessTests
     [Fact]
     public void SelectToDataTableReturnsTheRows()
     {
+        Assert.ThrowsAny<Exception>(() => db.SelectToDataTable("SELECT * FROM Missing"));
         DataTable table = db.SelectToDataTable("SELECT * FROM Users ORDER BY Id");
         Assert.Equal(2, table.Rows.Count);
         Assert.Equal("Wang", table.Rows[1]["Name"]);
@@ -56,6 +57,7 @@ public class ConnDbForAcccessTests
     [Fact]
     public void ReturnDataSetNamesItsTable()
     {
+        Assert.ThrowsAny<Exception>(() => db.ReturnDataSet("SELECT * FROM Missing"));
         Assert.Equal(2, db.ReturnDataSet("SELECT * FROM Users").Tables["objDataSet"].Rows.Count);
     }
 
@@ -66,6 +68,7 @@ public class ConnDbForAcccessTests
         DataTable table = new DataTable();
         adapter.Fill(table);
         Assert.Equal(2, table.Rows.Count);
+        Assert.Equal(2, db.ReturnSqlResultCount("SELECT * FROM Users"));
     }
 
     [Fact]
