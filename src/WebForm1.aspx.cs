@@ -13,19 +13,15 @@ namespace ACCESS连接类
         private string connectionString;
 
         protected OleDbConnection Connection;
-        private string ConnString;
         public ConnDbForAcccess()
         {
-            string DBstr = System.Configuration.ConfigurationManager.ConnectionStrings["ConnectionString"].ConnectionString.ToString();
-            connectionString = DBstr;
+            connectionString = ConfigurationManager.ConnectionStrings["ConnectionString"].ConnectionString;
             Connection = new OleDbConnection(connectionString);
 
         }
         public ConnDbForAcccess(string Dbpath)
         {
-            ConnString = "Provider=Microsoft.Jet.OleDb.4.0;Data Source=";
-            ConnString += Dbpath;
-            connectionString = ConnString;
+            connectionString = "Provider=Microsoft.Jet.OleDb.4.0;Data Source=" + Dbpath;
             Connection = new OleDbConnection(connectionString);
         }
         public string ConnectionString
