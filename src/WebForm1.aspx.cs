@@ -89,8 +89,8 @@ namespace ACCESS连接类
             try
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter();
-                OleDbCommand objCommand1 = new OleDbCommand(SQL, Connection);
-                oda.SelectCommand = objCommand1;
+                OleDbCommand objCommand = new OleDbCommand(SQL, Connection);
+                oda.SelectCommand = objCommand;
                 oda.Fill(DT);
             }
             finally
@@ -130,11 +130,11 @@ namespace ACCESS连接类
         {
             Connection.Open();
 
-            OleDbDataAdapter da_CRM = new OleDbDataAdapter();
-            OleDbCommand objCommand1 = new OleDbCommand(SQL, Connection);
-            da_CRM.SelectCommand = objCommand1;
+            OleDbDataAdapter objDataAdapter = new OleDbDataAdapter();
+            OleDbCommand objCommand = new OleDbCommand(SQL, Connection);
+            objDataAdapter.SelectCommand = objCommand;
             Connection.Close();
-            return da_CRM;
+            return objDataAdapter;
         }
 
 
